@@ -130,7 +130,11 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch
             InitializeComponent();
         }
 
-        public Repository Repository { get; set; }
+        public Repository Repository
+        {
+            get { return repository; }
+            set { repository = value; }
+        }
 
         private void BtnSearchClick(object sender, EventArgs e)
         {

@@ -2,7 +2,7 @@ using System;
 using EA;
 using SELDAZO.EAAddin.IntegrationArchitect.Foundation;
 using System.Windows.Forms;
-using LL.UserInfo;
+using SELDAZO.UserInfo;
 using SELDAZO.EAAddin.IntegrationArchitect.Foundation.Options;
 using SELDAZO.EAAddin.IntegrationArchitect.Foundation.Menu;
 using SELDAZO.EAAddin.IntegrationArchitect.Plugin.Refresh.Properties;
@@ -13,7 +13,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Refresh
     /// Exposes one menu entry that refreshes the current diagram or the browser view of the
     /// selected tree item.
     /// </summary>
-    public class RefreshPlugin : IntegrationArchitectPluginBase, IIntegrationArchitectPlugin, LL.Plugin.PluginInterface.IPlugin
+    public class RefreshPlugin : IntegrationArchitectPluginBase, IIntegrationArchitectPlugin, SELDAZO.Plugin.PluginInterface.IPlugin
     {
         public void PluginInit()
         {
@@ -145,18 +145,18 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Refresh
             set { Options = value; }
         }
 
-        LL.Plugin.PluginInterface.IPluginHost LL.Plugin.PluginInterface.IPlugin.Host
+        SELDAZO.Plugin.PluginInterface.IPluginHost SELDAZO.Plugin.PluginInterface.IPlugin.Host
         {
             get { return Host; }
             set { Host = value; }
         }
 
-        LL.Plugin.PluginInterface.PluginPlatform LL.Plugin.PluginInterface.IPlugin.Platform
+        SELDAZO.Plugin.PluginInterface.PluginPlatform SELDAZO.Plugin.PluginInterface.IPlugin.Platform
         {
             get { return Platform; }
         }
 
-        LL.Plugin.PluginInterface.PluginNeededHostType LL.Plugin.PluginInterface.IPlugin.NeededHostType
+        SELDAZO.Plugin.PluginInterface.PluginNeededHostType SELDAZO.Plugin.PluginInterface.IPlugin.NeededHostType
         {
             get { return NeededHostType; }
         }

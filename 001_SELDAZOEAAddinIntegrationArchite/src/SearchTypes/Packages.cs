@@ -131,10 +131,9 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch.SearchTypes
 
             if (package != null)
             {
-                // The path is built from the package's parent and its own PackageID, split on
-                // "###".
-                var sPath = pathReverse.GetElementFullPath(package.ParentID, package.PackageID);
-                // An empty path leaves the list empty.
+                // The path is the path of the parent package, split on "###".
+                var sPath = pathReverse.GetElementFullPath(0, package.ParentID);
+                // An empty path, as for a root model, leaves the list empty.
                 if (sPath.Length > 0)
                     packagePath.AddRange(sPath.Split(new[] {"###"}, StringSplitOptions.None));
             }

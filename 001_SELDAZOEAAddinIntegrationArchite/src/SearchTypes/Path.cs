@@ -116,7 +116,8 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch.SearchTypes
             {
                 if (package.Name.Equals(apath[0]))
                 {
-                    // A single segment that names a model returns that model directly.
+                    // A single segment that names a model returns that model directly; a root
+                    // model's path is empty.
                     if (apath.Length == 1)
                     {
                         SearchResultItem hit = new SearchResultItem()
@@ -125,7 +126,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch.SearchTypes
                             Type = typeof(Package),
                             Name = package.Name,
                             MatchType = "path",
-                            Path = new List<string>() { package.Name }
+                            Path = new List<string>()
                         };
 
                         return hit;
