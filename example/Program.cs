@@ -40,7 +40,7 @@ namespace Example
                 bool sub = args.Length > next + 2;
                 string menuName = sub ? "-" + args[next + 1] : string.Empty;
                 string itemName = sub ? args[next + 2] : args[next + 1];
-                Console.WriteLine("EA: click {0} {1}", menuName, itemName);
+                Console.WriteLine("EA: click {0}", sub ? args[next + 1] + " > " + itemName : itemName);
                 addin.EA_MenuClick(repository, location, menuName, itemName);
                 if (Application.OpenForms.Count > 0)
                     Application.Run(Application.OpenForms[0]);
