@@ -296,12 +296,13 @@ namespace Tests
         }
 
         [Fact]
-        public void ShowDiagramBringsTheViewToTheFrontWhenItIsOpenButNotTopMost()
+        public void ShowDiagramBringsTheViewToTheFrontWhenItIsOpen()
         {
             using (var ea = new Ea())
             {
                 View view = View.Fresh(ea);
-                Assert.Throws<ApplicationException>(() => view.Tab.ShowDiagram());
+                view.Tab.ShowDiagram();
+                Assert.Equal(2, ea.Repository.IsTabOpen("EnarSpy AdvSearch"));
                 ea.Repository.OpenDiagram(2);
                 ea.Printed();
                 view.Tab.ShowDiagram();
@@ -332,6 +333,18 @@ namespace Tests
                 Assert.Null(find(@"Model\Orders\Order"));
                 Assert.Null(find(@"Model\Domain\"));
                 Assert.Null(find(@"Other\Domain"));
+            }
+        }
+
+        [Fact]
+        public void TheOldPathSearchWalksDownToThePackageOrDiagramOfTheLastSegment()
+        {
+            using (var ea = new Ea())
+            {
+                Func<string, string> find = path => Path.ByPath(ea.Repository, path, new[] { '\\' }).ToString();
+                Assert.Equal("Orders (EA.Package) -> match: path, exact", find(@"Model\Domain\Orders"));
+                Assert.Equal("Domain Model (EA.Diagram) -> match: path, exact", find(@"Model\Domain\Domain Model"));
+                Assert.Equal("Domain (EA.Package) -> match: path, level -1", find(@"Model\Domain\Nothing"));
             }
         }
 

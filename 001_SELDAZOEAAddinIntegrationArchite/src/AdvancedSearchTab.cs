@@ -91,6 +91,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch
                 case 0:
                     throw new ApplicationException("No diagram found with the provided name.");
                 case 1:
+                case 2:
                     repository.ActivateTab(title);
                     break;
                 default:
@@ -353,11 +354,10 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch
         private void AdvancedSearchTab_Paint(object sender, PaintEventArgs e)
         {
             var rect = new Rectangle(0, 0, this.Width - 1, this.Height - 1);
-            Brush b = new System.Drawing.Drawing2D.LinearGradientBrush(rect,
+            using (Brush b = new System.Drawing.Drawing2D.LinearGradientBrush(rect,
                 System.Drawing.Color.FromArgb(224, 224, 224),
-                System.Drawing.Color.FromArgb(255, 255, 255), System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
-
-            e.Graphics.FillRectangle(b, rect);
+                System.Drawing.Color.FromArgb(255, 255, 255), System.Drawing.Drawing2D.LinearGradientMode.Horizontal))
+                e.Graphics.FillRectangle(b, rect);
         }
 
         private void TsmiDelimiterPointClick(object sender, EventArgs e)

@@ -27,7 +27,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch.SearchTypes
                             Type = typeof(Package),
                             Name = package.Name,
                             MatchType = "path, exact",
-                            Path = new List<string>() { package.Name }
+                            Path = new List<string>()
                         };
 
                         return hit;
@@ -47,8 +47,9 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch.SearchTypes
         /// </summary>
         private static SearchResultItem ParseModel(Repository repository, string[] path, int level, Package package)
         {
-            if (level > path.Length)
-                return null;
+            // The package matched the last segment.
+            if (level >= path.Length)
+                return new SearchResultItem() { Element = package, Type = typeof(Package), Name = package.Name, MatchType = "path, exact", Path = Packages.GetPath(repository, package) };
 
             //Package search
             for (short i = 0; i < package.Packages.Count; i++)
@@ -76,14 +77,14 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch.SearchTypes
             for (short i = 0; i < package.Diagrams.Count; i++)
             {
                 Diagram diagram = package.Diagrams.GetAt(i) as Diagram;
-                if (diagram != null && diagram.Name.Equals(path[level + 1]))
+                if (diagram != null && diagram.Name.Equals(path[level]))
                 {
                     return new SearchResultItem() { Element = diagram, Type = typeof(Diagram), Name = diagram.Name, MatchType = MatchType(level, path.Length), Path = Diagrams.GetPath(repository, diagram) };
                 }
             }
 
-            //Return the package at the bottom of the hierarchy
-            return new SearchResultItem() { Element = package, Type = typeof(Package), Name = package.Name, MatchType = MatchType(level, path.Length), Path = Packages.GetPath(repository, package) };
+            //Return the package at the bottom of the hierarchy, which matched the segment before level
+            return new SearchResultItem() { Element = package, Type = typeof(Package), Name = package.Name, MatchType = MatchType(level - 1, path.Length), Path = Packages.GetPath(repository, package) };
         }
 
         /// <summary>
