@@ -54,6 +54,18 @@ namespace Tests
         }
 
         [Fact]
+        public void AFailedResetOfTheConfigurationIsShown()
+        {
+            using (var ea = new Ea())
+            {
+                ea.Repository.Execute("CREATE TRIGGER keep BEFORE UPDATE ON t_genopt BEGIN SELECT RAISE(ABORT, 'configuration is locked'); END");
+                ea.Answer("Yes", "Yes", "OK").Click("MainMenu", "-TraceTools", "RemoveVersionControl");
+                Assert.StartsWith("Error: Abort due to constraint violation", ea.Dialogs[2]);
+                Assert.Contains("configuration is locked", ea.Dialogs[2]);
+            }
+        }
+
+        [Fact]
         public void ResetStylesEmptiesTheStylesOfTheOpenDiagramOnYes()
         {
             using (var ea = new Ea())

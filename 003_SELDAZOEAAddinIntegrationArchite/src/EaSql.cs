@@ -13,10 +13,9 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Traces
 				return String.Format("Provider=Microsoft.Jet.OLEDB.4.0; Data Source={0}", eaConnectionString);
 
 			// Everything after the "Connect=" marker is taken as the connection string; 8 is the
-			// marker's length. Without the marker IndexOf gives -1, so the whole string from index
-			// 7 is returned.
+			// marker's length. Without the marker the whole string is returned.
 			int pos = eaConnectionString.IndexOf("Connect=");
-			return eaConnectionString.Substring(pos+8);
+			return eaConnectionString.Substring(pos < 0 ? 0 : pos+8);
 		}
 
 		internal static string GetOdbcConnectionString(string eaConnectionString)
@@ -27,7 +26,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Traces
 			int pos = eaConnectionString.IndexOf("Connect=");
 			// Same "Connect=" cut as the OLE variant, so the same rule applies when the marker is
 			// absent.
-			string oleConStr = eaConnectionString.Substring(pos + 8);
+			string oleConStr = eaConnectionString.Substring(pos < 0 ? 0 : pos + 8);
 
 			foreach (string curPart in oleConStr.Split(';'))
 			{

@@ -147,14 +147,13 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Traces
 		{
 			try
 			{
-				// Errors from the statement or the refresh are swallowed, so the caller goes on as
-				// if it had worked.
+				// An error from the statement or the refresh is shown, and the caller goes on.
 				repository.Execute(sql);
 				repository.RefreshModelView(0);
 			}
 			catch (Exception ex)
 			{
-				ex.ToString();
+				Messages.ErrorMemo(ex.Message, ex);
 			}
 		}
 
