@@ -48,7 +48,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch
             }
             catch (Exception ex)
             {
-                MessageBox.Show(SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch.Properties.Resources.msgErrorPrefix + ex.Message, SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch.Properties.Resources.titleAdvancedSearch, MessageBoxButtons.OK);
+                MessageBox.Show(Properties.Resources.msgErrorPrefix + ex.Message, Properties.Resources.titleAdvancedSearch, MessageBoxButtons.OK);
             }
         }
 

@@ -37,17 +37,17 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch.SearchTypes
         /// Checks if the connector ID exists
         /// </summary>
         /// <param name="repository">EA repository</param>
-        /// <param name="packageId">Connector ID</param>
+        /// <param name="connectorId">Connector ID</param>
         /// <returns>If the supplied connector ID exists in the repository</returns>
-        public static bool ConnectorIdExists(EA.Repository repository, string packageId)
+        public static bool ConnectorIdExists(EA.Repository repository, string connectorId)
         {
-            int connectorId;
+            int parsedId;
             // TryParse filters out non-numeric input before it is placed into the SQL text, which
             // keeps the query numeric.
-            if (!int.TryParse(packageId, out connectorId))
+            if (!int.TryParse(connectorId, out parsedId))
                 return false;
 
-            string sql = "select Connector_ID from t_connector where Connector_ID = " + connectorId;
+            string sql = "select Connector_ID from t_connector where Connector_ID = " + parsedId;
             string xml = repository.SQLQuery(sql);
 
             System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
@@ -123,7 +123,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch.SearchTypes
             foreach (System.Xml.XmlNode node in nodes)
             {
                 // A row whose GUID cannot be loaded is skipped, not reported.
-                EA.Connector connector = repository.GetConnectorByGuid(node.InnerText) as EA.Connector;
+                EA.Connector connector = repository.GetConnectorByGuid(node.InnerText);
                 if (connector != null)
                 {
                     SearchResultItem result = new SearchResultItem();
@@ -154,7 +154,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch.SearchTypes
             eaPath.PathDelimiter = "###";  // More sensible delimiter
             // A connector with no diagram, or one whose diagram cannot be found, gets an empty
             // path.
-            EA.Diagram diagram = repository.GetDiagramByID(connector.DiagramID) as EA.Diagram;
+            EA.Diagram diagram = repository.GetDiagramByID(connector.DiagramID);
             if (diagram != null)
             {
                 // The diagram's owner path is built first and the diagram name is then appended,
@@ -191,7 +191,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch.SearchTypes
 
             foreach (System.Xml.XmlNode node in nodes)
             {
-                EA.Connector connector = repository.GetConnectorByGuid(node.InnerText) as EA.Connector;
+                EA.Connector connector = repository.GetConnectorByGuid(node.InnerText);
                 if (connector != null)
                 {
                     SearchResultItem result = new SearchResultItem();

@@ -16,7 +16,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch.SearchTypes
             // The existence check guards Convert.ToInt32, which would throw on non-numeric input.
             if (DiagramIdExists(repository, id))
             {
-                EA.Diagram diagram = repository.GetDiagramByID(Convert.ToInt32(id)) as EA.Diagram;
+                EA.Diagram diagram = repository.GetDiagramByID(Convert.ToInt32(id));
                 if (diagram != null)
                 {
                     SearchResultItem result = new SearchResultItem();
@@ -67,7 +67,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch.SearchTypes
             // diagram.
             if (DiagramGuidExists(repository, guid))
             {
-                EA.Diagram diagram = repository.GetDiagramByGuid(guid) as EA.Diagram;
+                EA.Diagram diagram = repository.GetDiagramByGuid(guid);
                 if (diagram != null)
                 {
                     SearchResultItem result = new SearchResultItem();
@@ -122,7 +122,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch.SearchTypes
             foreach (System.Xml.XmlNode node in nodes)
             {
                 // Rows that fail to load as a diagram are dropped silently.
-                EA.Diagram diagram = repository.GetDiagramByGuid(node.InnerText) as EA.Diagram;
+                EA.Diagram diagram = repository.GetDiagramByGuid(node.InnerText);
                 if (diagram != null)
                 {
                     SearchResultItem result = new SearchResultItem();
@@ -188,7 +188,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch.SearchTypes
             {
                 // Each matching GUID is loaded separately, so a large type gives one repository
                 // call per diagram.
-                EA.Diagram diagram = repository.GetDiagramByGuid(node.InnerText) as EA.Diagram;
+                EA.Diagram diagram = repository.GetDiagramByGuid(node.InnerText);
                 if (diagram != null)
                 {
                     SearchResultItem result = new SearchResultItem();

@@ -21,7 +21,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch.SearchTypes
                 {
                     if (sPath.Length == 1)
                     {
-                        SearchResultItem hit = new SearchResultItem()
+                        return new SearchResultItem()
                         {
                             Element = package,
                             Type = typeof(Package),
@@ -29,8 +29,6 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch.SearchTypes
                             MatchType = "path, exact",
                             Path = new List<string>()
                         };
-
-                        return hit;
                     }
 
                     // Walks down from the second segment, with the matched model as the starting
@@ -88,14 +86,14 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch.SearchTypes
         }
 
         /// <summary>
-        /// Gives "path, exact" when level is the last index. Otherwise it appends level - path + 1;
+        /// Gives "path, exact" when level is the last index. Otherwise it appends level - pathLength + 1;
         /// for example, level 1 with 4 segments gives "path, level -2".
         /// </summary>
-        private static string MatchType(int level, int path)
+        private static string MatchType(int level, int pathLength)
         {
-            if (level == path - 1)
+            if (level == pathLength - 1)
                 return "path, exact";
-            return "path, level " + (level - path + 1);
+            return "path, level " + (level - pathLength + 1);
         }
     }
 
@@ -121,7 +119,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch.SearchTypes
                     // model's path is empty.
                     if (apath.Length == 1)
                     {
-                        SearchResultItem hit = new SearchResultItem()
+                        return new SearchResultItem()
                         {
                             Element = package,
                             Type = typeof(Package),
@@ -129,8 +127,6 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.AdvancedSearch.SearchTypes
                             MatchType = "path",
                             Path = new List<string>()
                         };
-
-                        return hit;
                     }
 
                     // Splitting uses the delimiter argument, but the comparison uses the
