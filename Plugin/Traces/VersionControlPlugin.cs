@@ -91,10 +91,9 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Traces
 		{
 			try
 			{
-				var check = new RemoveVersionControl();
 				// A null repository is ignored inside RemoveForAllPackages after the user
 				// confirms.
-				check.RemoveForAllPackages(IAHost.Repository);
+				new RemoveVersionControl().RemoveForAllPackages(IAHost.Repository);
 			}
 			catch (Exception ex)
 			{
@@ -119,8 +118,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Traces
 					// Styles are reset only after the user agrees; the dialog names the diagram.
 					if (MessageBox.Show(msg, Resources.titleTraces, MessageBoxButtons.YesNo) == DialogResult.Yes)
 					{
-						ResetStyles reset = new ResetStyles();
-						reset.RemoveStyleInfo(diagram);
+						new ResetStyles().RemoveStyleInfo(diagram);
 					}
 				}
 			}
