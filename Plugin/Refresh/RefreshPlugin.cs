@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using EA;
 using SELDAZO.EAAddin.IntegrationArchitect.Foundation;
 using System.Windows.Forms;
@@ -6,6 +7,7 @@ using SELDAZO.UserInfo;
 using SELDAZO.EAAddin.IntegrationArchitect.Foundation.Options;
 using SELDAZO.EAAddin.IntegrationArchitect.Foundation.Menu;
 using SELDAZO.EAAddin.IntegrationArchitect.Plugin.Refresh.Properties;
+using SELDAZO.Plugin.PluginInterface;
 
 namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Refresh
 {
@@ -13,7 +15,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Refresh
     /// Exposes one menu entry that refreshes the current diagram or the browser view of the
     /// selected tree item.
     /// </summary>
-    public class RefreshPlugin : IntegrationArchitectPluginBase, IIntegrationArchitectPlugin, SELDAZO.Plugin.PluginInterface.IPlugin
+    public class RefreshPlugin : IntegrationArchitectPluginBase, IIntegrationArchitectPlugin, IPlugin
     {
         public void PluginInit()
         {
@@ -139,24 +141,24 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.Refresh
             set { MenuItem = value; }
         }
 
-        System.Collections.Generic.List<PluginOptions> IIntegrationArchitectPlugin.Options
+        List<PluginOptions> IIntegrationArchitectPlugin.Options
         {
             get { return Options; }
             set { Options = value; }
         }
 
-        SELDAZO.Plugin.PluginInterface.IPluginHost SELDAZO.Plugin.PluginInterface.IPlugin.Host
+        IPluginHost IPlugin.Host
         {
             get { return Host; }
             set { Host = value; }
         }
 
-        SELDAZO.Plugin.PluginInterface.PluginPlatform SELDAZO.Plugin.PluginInterface.IPlugin.Platform
+        PluginPlatform IPlugin.Platform
         {
             get { return Platform; }
         }
 
-        SELDAZO.Plugin.PluginInterface.PluginNeededHostType SELDAZO.Plugin.PluginInterface.IPlugin.NeededHostType
+        PluginNeededHostType IPlugin.NeededHostType
         {
             get { return NeededHostType; }
         }
